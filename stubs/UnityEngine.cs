@@ -187,17 +187,15 @@ namespace UnityEngine
             scenes[name]();
             building = false;
             Show("scene " + name + " loaded");
+            Wake();
         }
 
-        /// <summary>One frame: Awake, Start, Update, then due Invokes and coroutines, then a scene load asked for.</summary>
+        /// <summary>One frame: Awake and Start where due, Update, then due Invokes and coroutines, then a scene load asked for.</summary>
         public static void Step(float seconds)
         {
             frame++;
             time += seconds * Time.timeScale;
-            foreach (var behaviour in Active())
-                if (!behaviour.awoken) { behaviour.awoken = true; Call(behaviour, "Awake"); }
-            foreach (var behaviour in Active())
-                if (behaviour.awoken && !behaviour.started) { behaviour.started = true; Call(behaviour, "Start"); }
+            Wake();
             foreach (var behaviour in Active())
                 if (behaviour.started) Call(behaviour, "Update");
             foreach (var waiting in routines.ToArray())
@@ -206,6 +204,15 @@ namespace UnityEngine
             var scene = pendingScene;
             pendingScene = null;
             Load(scene);
+        }
+
+        /// <summary>Awake, then Start, for each script on an active object that hasn't had them.</summary>
+        static void Wake()
+        {
+            foreach (var behaviour in Active())
+                if (!behaviour.awoken) { behaviour.awoken = true; Call(behaviour, "Awake"); }
+            foreach (var behaviour in Active())
+                if (behaviour.awoken && !behaviour.started) { behaviour.started = true; Call(behaviour, "Start"); }
         }
 
         static IEnumerable<MonoBehaviour> Active()
