@@ -36,7 +36,7 @@ namespace UnityEngine
         public string name;
         public string tag = "Untagged";
         public readonly Transform transform;
-        readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new List<Component>();
         bool active = true;
 
         public GameObject(string name)
@@ -59,7 +59,6 @@ namespace UnityEngine
             var component = new T();
             component.gameObject = this;
             components.Add(component);
-            Engine.components.Add(component);
             return component;
         }
 
@@ -165,7 +164,6 @@ namespace UnityEngine
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
-        internal static readonly List<Component> components = new List<Component>();
         static readonly List<(IEnumerator routine, int frame, float until)> routines = new List<(IEnumerator, int, float)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string pendingScene;
@@ -181,7 +179,6 @@ namespace UnityEngine
         public static void Load(string name)
         {
             objects.Clear();
-            components.Clear();
             routines.Clear();
             building = true;
             scenes[name]();
@@ -217,8 +214,9 @@ namespace UnityEngine
 
         static IEnumerable<MonoBehaviour> Active()
         {
-            foreach (var component in components.ToArray())
-                if (component is MonoBehaviour behaviour && behaviour.gameObject.activeSelf) yield return behaviour;
+            foreach (var gameObject in objects.ToArray())
+                foreach (var component in gameObject.components.ToArray())
+                    if (component is MonoBehaviour behaviour && gameObject.activeSelf) yield return behaviour;
         }
 
         /// <summary>Runs a coroutine up to its next yield, then keeps it until that wait is over.</summary>
