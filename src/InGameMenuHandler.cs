@@ -125,8 +125,8 @@ public class InGameMenuHandler : MonoBehaviour {
                 Heyzap.HZIncentivizedAd.Show();
                 //bool to identify we want to show level selection menu once main menu loads
                 loadLevelScreen = true;
-                //ones player done with level, increase level index to move to next level
-                MenuHandler.levelIndex++;
+                //ones player done with level, increase level index to move to next level; after the last (10th) level it stays there
+                if (MenuHandler.levelIndex < 10) MenuHandler.levelIndex++;
                 //load the game scene again which starts the next level
                 SceneManager.LoadScene("Game");
                 break;

@@ -238,6 +238,10 @@ public class GameTests
         Assert.False(Master().levels[0].activeSelf);
         Type("MainMenu", "wait 0.1");
         Assert.True(Program.menu.levelScreen.activeSelf);
+        // There is no level after the last: Next plays it again.
+        Play(10);
+        Type("Next");
+        Assert.True(Master().levels[9].activeSelf);
     }
 
     [Fact]
