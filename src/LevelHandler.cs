@@ -73,18 +73,18 @@ public class LevelHandler : MonoBehaviour {
     IEnumerator SpawnLoop() {
         m_DelayFactor = 1f;
 
-        foreach (LevelZombies W in zombies) {
-            m_CurrentWave = W;
-            foreach (Zombie PE in W.wave) {
+        foreach (LevelZombies levelWave in zombies) {
+            m_CurrentWave = levelWave;
+            foreach (Zombie zombie in levelWave.wave) {
                 // A delay of zero or less spawns this zombie in the same frame as the previous
                 // one.
-                if(PE.delay > 0f) {
+                if(zombie.delay > 0f) {
                     // Every delay is scaled by m_DelayFactor; at 1 a 3 s delay stays 3 s.
-                    yield return new WaitForSeconds(PE.delay * m_DelayFactor);
+                    yield return new WaitForSeconds(zombie.delay * m_DelayFactor);
                 }
 
                 //instantiate the zombie
-                Instantiate(PE.prefab, PE.spawnPoint.position, PE.spawnPoint.transform.rotation);
+                Instantiate(zombie.prefab, zombie.spawnPoint.position, zombie.spawnPoint.transform.rotation);
             }
             // Waits one frame before starting the next wave.
             yield return null;
