@@ -84,7 +84,7 @@ public class LevelHandler : MonoBehaviour {
                 }
 
                 //instantiate the zombie
-                Instantiate(zombie.prefab, zombie.spawnPoint.position, zombie.spawnPoint.transform.rotation);
+                Instantiate(zombie.prefab, zombie.spawnPoint.position, zombie.spawnPoint.rotation);
             }
             // Waits one frame before starting the next wave.
             yield return null;
