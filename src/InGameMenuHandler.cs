@@ -145,9 +145,8 @@ public class InGameMenuHandler : MonoBehaviour {
     /// <param name="value"></param>
     public void UpdateHealth(int value)
     {
-        float temp = value;
         // Health is divided by 200 as a float, e.g. 150 gives a fill of 0.75; integer division
         // would give 0.
-        healthBar.GetComponent<Image>().fillAmount = temp / 200;
+        healthBar.GetComponent<Image>().fillAmount = value / 200f;
     }
 }
